@@ -69,9 +69,9 @@ namespace Com.Cytano.CC.Gateway.Security
                     return Encoding.UTF8.GetString(result);
                 }
             }
-            catch (Exception e)
+            catch (Exception)
             {
-                return e.Message;
+                throw;
             }
             return "";
         }

@@ -72,9 +72,9 @@ namespace Com.Cytano.CC.Gateway.Security
                    return Convert.ToBase64String(result);
                 }
             }
-            catch (Exception e)
+            catch (Exception)
             {
-              return e.Message;
+              throw;
             }
             return "";
         }

@@ -11,16 +11,18 @@ namespace Com.Cytano.CC.Gateway.Security.Tests
     /// </summary>
     public class GwSecurityServiceTests : IDisposable
     {
-        private String[] a = KeyPair();
-        private String[] b = KeyPair();
+        private String[] a = KeyPair(1024);
+        private String[] b = KeyPair(1024);
+        private String[] small = KeyPair(512);
 
         /// <summary>
-        /// 生成 1024 位 RSA 密钥对，写入临时 PEM 文件
+        /// 生成 RSA 密钥对，写入临时 PEM 文件
         /// </summary>
+        /// <param name="bits">密钥位数</param>
         /// <returns>私钥文件路径、公钥文件路径</returns>
-        private static String[] KeyPair()
+        private static String[] KeyPair(int bits)
         {
-            RSA rsa = RSA.Create(1024);
+            RSA rsa = RSA.Create(bits);
             String prv = Path.GetTempFileName();
             String pub = Path.GetTempFileName();
             File.WriteAllText(prv, rsa.ExportRSAPrivateKeyPem());
@@ -30,7 +32,7 @@ namespace Com.Cytano.CC.Gateway.Security.Tests
 
         public void Dispose()
         {
-            foreach (String path in new String[] { a[0], a[1], b[0], b[1] })
+            foreach (String path in new String[] { a[0], a[1], b[0], b[1], small[0], small[1] })
             {
                 File.Delete(path);
             }
@@ -65,6 +67,14 @@ namespace Com.Cytano.CC.Gateway.Security.Tests
             String cipher = Send("你好");
             String altered = (cipher[0] == 'A' ? "B" : "A") + cipher.Substring(1);
             Assert.Equal("", Receive(altered));
+        }
+
+        [Fact]
+        public void FailedRsaStepThrowsInsteadOfPassingItsMessageOn()
+        {
+            Assert.ThrowsAny<CryptographicException>(() => GwSecurityService.Create(a[0], small[1]).encrypt(new String('长', 30)));
+            String cipher = Send("你好");
+            Assert.ThrowsAny<CryptographicException>(() => GwSecurityService.Create(a[0], a[1]).decrypt(cipher));
         }
     }
 }
