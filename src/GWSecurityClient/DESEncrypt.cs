@@ -9,7 +9,7 @@ namespace Com.Cytano.CC.Gateway.Security
     /// </summary>
     class DESEncrypt : Encrypt
     {
-        public String encrypty(String src)
+        public String encrypt(String src)
         {
             byte[] temp = Encoding.UTF8.GetBytes(src);
             DES des = new DESCryptoServiceProvider();

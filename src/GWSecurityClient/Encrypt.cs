@@ -7,6 +7,6 @@ namespace Com.Cytano.CC.Gateway.Security
     /// </summary>
     interface Encrypt
     {
-        String encrypty(String src);
+        String encrypt(String src);
     }
 }

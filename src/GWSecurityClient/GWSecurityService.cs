@@ -39,7 +39,7 @@ namespace Com.Cytano.CC.Gateway.Security
             DESEncrypt enc = new DESEncrypt();
             RSAEncrypt rsaenc = new RSAEncrypt(pubKey);
             SignatureEncrypt sign = new SignatureEncrypt(prvKey);
-            return sign.srcAndSignature(rsaenc.encrypty(enc.encrypty(src)));
+            return sign.srcAndSignature(rsaenc.encrypt(enc.encrypt(src)));
         }
         /// <summary>
         /// 解密

@@ -29,7 +29,7 @@ namespace Com.Cytano.CC.Gateway.Security
         /// </summary>
         /// <param name="src"></param>
         /// <returns></returns>
-        public String encrypty(String src)
+        public String encrypt(String src)
         {
             try
             {
