@@ -40,15 +40,15 @@ namespace Com.Cytano.CC.Gateway.Security
                     /*循环次数*/
                     int trycount = 0;
                     /*平均每次 128 byte 解密*/
-                    int merody = temp.Length / 128;
+                    int fullBlocks = temp.Length / 128;
                     int yu = temp.Length % 128;
                     if (yu == 0)
                     {
-                        trycount = merody;
+                        trycount = fullBlocks;
                     }
                     else
                     {
-                        trycount = merody + 1;
+                        trycount = fullBlocks + 1;
                     }
 
                     for (int i = 1; i <= trycount; i++)
@@ -75,22 +75,22 @@ namespace Com.Cytano.CC.Gateway.Security
             }
             return "";
         }
-        private byte[] GettempData(byte[] temp, int ilength)
+        private byte[] GettempData(byte[] temp, int blockNumber)
         {
-            int merodyCount = temp.Length / 128;
+            int fullBlocks = temp.Length / 128;
             int length = 0;
-            if (ilength > merodyCount)
+            if (blockNumber > fullBlocks)
             {
                 length = temp.Length;
             }
             else
             {
-                length = ilength * 128;
+                length = blockNumber * 128;
             }
 
-            byte[] model = new byte[length - (ilength - 1) * 128];
+            byte[] model = new byte[length - (blockNumber - 1) * 128];
             int j = 0;
-            for (int i = (ilength - 1) * 128; i < length; i++)
+            for (int i = (blockNumber - 1) * 128; i < length; i++)
             {
                 model[j] = temp[i];
                 j++;

@@ -43,15 +43,15 @@ namespace Com.Cytano.CC.Gateway.Security
                     /*循环次数*/
                     int trycount = 0;
                     /*平均每次 117 byte 加密*/
-                    int merody = temp.Length / 117;
+                    int fullBlocks = temp.Length / 117;
                     int yu = temp.Length % 117;
                     if (yu == 0)
                     {
-                        trycount = merody;
+                        trycount = fullBlocks;
                     }
                     else
                     {
-                        trycount = merody + 1;
+                        trycount = fullBlocks + 1;
                     }
 
                     for (int i = 1; i <= trycount; i++)
@@ -78,22 +78,22 @@ namespace Com.Cytano.CC.Gateway.Security
             }
             return "";
         }
-        private byte[] GettempData(byte[] temp, int ilength)
+        private byte[] GettempData(byte[] temp, int blockNumber)
         {
-            int merodyCount = temp.Length / 117;
+            int fullBlocks = temp.Length / 117;
             int length = 0;
-            if (ilength > merodyCount)
+            if (blockNumber > fullBlocks)
             {
                 length = temp.Length;
             }
             else
             {
-                length = ilength * 117;
+                length = blockNumber * 117;
             }
 
-            byte[] model = new byte[length - (ilength - 1) * 117];
+            byte[] model = new byte[length - (blockNumber - 1) * 117];
             int j = 0;
-            for (int i = (ilength - 1) * 117; i < length; i++)
+            for (int i = (blockNumber - 1) * 117; i < length; i++)
             {
                 model[j] = temp[i];
                 j++;
