@@ -51,9 +51,9 @@ namespace Com.Cytano.CC.Gateway.Security
             SignatureDecrypt sigDec = new SignatureDecrypt(pubKey);
             if (sigDec.validate(src))
             {
-                DESDecrypt enc = new DESDecrypt();
-                RSADecrypt rsaenc = new RSADecrypt(prvKey);
-                return enc.decrypt(rsaenc.decrypt(src.Split(',')[0]));
+                DESDecrypt dec = new DESDecrypt();
+                RSADecrypt rsadec = new RSADecrypt(prvKey);
+                return dec.decrypt(rsadec.decrypt(src.Split(',')[0]));
             }
 
             return "";
