@@ -33,7 +33,7 @@ namespace Com.Cytano.CC.Gateway.Security
                 byte[] temp = Convert.FromBase64String(src);
                 byte[] result = null;
                 byte[] MergerData = null;
-                byte[] tempData =new byte[128];
+                byte[] tempData;
                 /*解密*/
                 if (temp.Length > 128)
                 {
@@ -103,7 +103,6 @@ namespace Com.Cytano.CC.Gateway.Security
             byte[] result;
             if (mergerData == null)
             {
-                result = new byte[hasMergerData.Length];
                 result = mergerData;
             }
             else
@@ -114,11 +113,10 @@ namespace Com.Cytano.CC.Gateway.Security
                     result[i] = mergerData[i];
                 }
             }
-            byte[] temp = hasMergerData;
             if (result == null)
             {
                 result = new byte[117];
-                for (int i = 0; i < temp.Length; i++)
+                for (int i = 0; i < hasMergerData.Length; i++)
                 {
                     result[i] = hasMergerData[i];
                 }

@@ -36,7 +36,7 @@ namespace Com.Cytano.CC.Gateway.Security
                 byte[] temp = Encoding.UTF8.GetBytes(src);
                 byte[] result = null;
                 byte[] MergerData = null;
-                byte[] tempData = new byte[117];
+                byte[] tempData;
                 /*加密*/
                 if (temp.Length > 117)
                 {
@@ -106,7 +106,6 @@ namespace Com.Cytano.CC.Gateway.Security
             byte[] result;
             if (mergerData == null)
             {
-                result = new byte[hasMergerData.Length];
                 result = mergerData;
             }
             else
@@ -117,11 +116,10 @@ namespace Com.Cytano.CC.Gateway.Security
                     result[i] = mergerData[i];
                 }
             }
-            byte[] temp = hasMergerData;
             if (result == null)
             {
                 result = new byte[128];
-                for (int i = 0; i < temp.Length; i++)
+                for (int i = 0; i < hasMergerData.Length; i++)
                 {
                     result[i] = hasMergerData[i];
                 }
